@@ -44,4 +44,60 @@ public class RouteTests : SceneTest
         ExampleScene.HoldBus(start, next, next.transform.position, 90f, 2f, 100);
         Assert.False(car.canControl);
     }
+
+    [Theory]
+    [InlineData("Player", 3f, 90f, 2f, 0.1f)]   // outside the tolerance
+    [InlineData("Player", 0f, 90f, 6f, 0f)]     // too fast
+    [InlineData("Player", 0f, 105f, 2f, 0.1f)]  // heading off one way
+    [InlineData("Player", 0f, 75f, 2f, 0.1f)]   // heading off the other way
+    [InlineData("Untagged", 0f, 90f, 2f, 0.1f)] // not the player
+    public void BusIsNotReportedStopped(string tag, float offsetX, float busYaw, float speed, float areaFriction)
+    {
+        GameObject area = Area(start.busStops[0]);
+        area.GetComponent<BusStopAreaScript>().areaFriction = areaFriction;
+        start.bus.tag = tag;
+        ExampleScene.HoldBus(start, area, area.transform.position + new Vector3(offsetX, 0f, 0f), busYaw, speed, 100);
+
+        Assert.True(car.canControl);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AreaShowsAsShowOnEnterSaysOutsideTheTolerance(bool showOnEnter)
+    {
+        GameObject area = Area(start.busStops[0]);
+        BusStopAreaScript script = area.GetComponent<BusStopAreaScript>();
+        script.showOnEnter = showOnEnter;
+        script.showArea = !showOnEnter;
+        ExampleScene.HoldBus(start, area, area.transform.position + new Vector3(3f, 0f, 0f), 90f, 2f, 5);
+
+        Assert.Equal(showOnEnter, area.GetComponent<MeshRenderer>().enabled);
+    }
+
+    [Fact]
+    public void LeavingAnAreaThatIsNotClosedRearmsIt()
+    {
+        GameObject area = Area(start.busStops[0]);
+        GameObject marker = area.transform.Find("BusStopMarker").gameObject;
+        area.GetComponent<BusStopAreaScript>().showOnEnter = false;
+        ExampleScene.HoldBus(start, area, area.transform.position + new Vector3(3f, 0f, 0f), 90f, 2f, 5);
+        Assert.False(marker.activeInHierarchy);
+
+        area.SendMessage("OnTriggerExit", start.bus.GetComponent<Collider>());
+        Assert.True(marker.activeInHierarchy);
+        Assert.True(area.GetComponent<MeshRenderer>().enabled);
+    }
+
+    [Fact]
+    public void CountdownShowsRemainingTimeAsMinutesAndSeconds()
+    {
+        Engine.NewScene();
+        StartPointScript route = ExampleScene.Route(1);
+        route.levelTime = 136f;
+        BackDownCounterScript counter = ExampleScene.Counter(route);
+        Engine.Play(1.1f);
+
+        Assert.Equal("2:15", counter.GetComponent<UnityEngine.UI.Text>().text);
+    }
 }
