@@ -139,14 +139,15 @@ public class AdmobAdsSystem : AdsSystem
         }
     }
     /// <summary>
-    /// Polls once per frame until the interstitial has loaded, then shows it. Nothing reloads the
-    /// interstitial here, so it is loaded once per Start.
+    /// Polls once per frame until the interstitial has loaded, then shows it and loads the next
+    /// one, since showing uses it up.
     /// </summary>
     IEnumerator showinterstitial()
     {
         while (!interstitial.IsLoaded())
             yield return null;
         interstitial.Show();
+        LoadInterstitial();
     }
     IEnumerator showrewarded()
     {

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows the start point's remaining time as minutes:seconds, refreshing once a second. Seconds are
-/// not zero-padded, so 65.7 s is shown as "1:5".
+/// Shows the start point's remaining time as minutes:seconds, refreshing once a second, with two
+/// digits for the seconds, so 65.7 s is shown as "1:05".
 /// </summary>
 public class BackDownCounterScript : MonoBehaviour {
 
@@ -28,7 +28,7 @@ public class BackDownCounterScript : MonoBehaviour {
         int mins = (int)rtime / 60;
         int secs = (int)rtime % 60;
 
-        comp.text = mins.ToString() + ":" + secs.ToString();
+        comp.text = mins.ToString() + ":" + secs.ToString("00");
         Invoke("UpdateText",1f);
 
     }

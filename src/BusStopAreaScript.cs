@@ -134,7 +134,7 @@ public class BusStopAreaScript : MonoBehaviour {
 			// Heading of the bus relative to the stop, minus 90°, wrapped into 0–360, so that both
 			// values close to 0 and values close to 360 count as lined up.
 			float aciFark = rb.gameObject.transform.rotation.eulerAngles.y - transform.rotation.eulerAngles.y-90f;
-			if (aciFark < 0f)
+			while (aciFark < 0f)
 				aciFark += 360f;
 
             speed = rb.velocity;

@@ -14,6 +14,7 @@ public class Database
     {
         PlayerPrefs.DeleteAll();
         Defaults();
+        PlayerPrefs.SetInt("DatabaseCreated", 1);
     }
     /// <summary>
     /// Veri değişikliklerini haddeden önce kaydetmek için kullanılır

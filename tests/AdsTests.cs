@@ -27,12 +27,14 @@ public class AdsTests : SceneTest
         string log = Log(() =>
         {
             AdsSystem.Instance.Show("interstitial");
+            Engine.Frame();
+            AdsSystem.Instance.Show("interstitial");
             AdsSystem.Instance.Show("rewarded");
             AdsSystem.Instance.Show("popup");
             Engine.Frame();
         });
 
-        Assert.Contains("[ads] interstitial shown", log);
+        Assert.Equal(2, log.Split("[ads] interstitial shown").Length - 1);
         Assert.Contains("[ads] rewarded video shown", log);
         Assert.Contains("opening\n[example] rewarded ad event: started\n[example] rewarded ad event: rewarded\n[example] rewarded ad event: closed", log.Replace("\r", ""));
         Assert.Contains("#ADMOB : Show type not found: popup", log);

@@ -10,6 +10,7 @@ public class DatabaseTests : SceneTest
         Database.Instance.addLevel("2");
         Database.Instance.Reset();
 
+        Assert.Equal(1, PlayerPrefs.GetInt("DatabaseCreated"));
         Assert.Equal(2000, Database.Instance.Gold);
         Assert.Equal(new[] { "bus_direksiyonlu1" }, Database.Instance.Busses);
         Assert.Equal(new[] { "1" }, Database.Instance.Levels);

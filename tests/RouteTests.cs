@@ -46,15 +46,17 @@ public class RouteTests : SceneTest
     }
 
     [Theory]
-    [InlineData("Player", 3f, 90f, 2f, 0.1f)]   // outside the tolerance
-    [InlineData("Player", 0f, 90f, 6f, 0f)]     // too fast
-    [InlineData("Player", 0f, 105f, 2f, 0.1f)]  // heading off one way
-    [InlineData("Player", 0f, 75f, 2f, 0.1f)]   // heading off the other way
-    [InlineData("Untagged", 0f, 90f, 2f, 0.1f)] // not the player
-    public void BusIsNotReportedStopped(string tag, float offsetX, float busYaw, float speed, float areaFriction)
+    [InlineData("Player", 3f, 0f, 90f, 2f, 0.1f)]   // outside the tolerance
+    [InlineData("Player", 0f, 0f, 90f, 6f, 0f)]     // too fast
+    [InlineData("Player", 0f, 0f, 105f, 2f, 0.1f)]  // heading off one way
+    [InlineData("Player", 0f, 0f, 75f, 2f, 0.1f)]   // heading off the other way
+    [InlineData("Player", 0f, 300f, 0f, 2f, 0.1f)]  // heading off by 330, past the wrap
+    [InlineData("Untagged", 0f, 0f, 90f, 2f, 0.1f)] // not the player
+    public void BusIsNotReportedStopped(string tag, float offsetX, float areaYaw, float busYaw, float speed, float areaFriction)
     {
         GameObject area = Area(start.busStops[0]);
         area.GetComponent<BusStopAreaScript>().areaFriction = areaFriction;
+        area.transform.rotation = Quaternion.Euler(0f, areaYaw, 0f);
         start.bus.tag = tag;
         ExampleScene.HoldBus(start, area, area.transform.position + new Vector3(offsetX, 0f, 0f), busYaw, speed, 100);
 
@@ -89,15 +91,17 @@ public class RouteTests : SceneTest
         Assert.True(area.GetComponent<MeshRenderer>().enabled);
     }
 
-    [Fact]
-    public void CountdownShowsRemainingTimeAsMinutesAndSeconds()
+    [Theory]
+    [InlineData(136f, "2:15")]
+    [InlineData(66.7f, "1:05")]
+    public void CountdownShowsRemainingTimeAsMinutesAndSeconds(float levelTime, string text)
     {
         Engine.NewScene();
         StartPointScript route = ExampleScene.Route(1);
-        route.levelTime = 136f;
+        route.levelTime = levelTime;
         BackDownCounterScript counter = ExampleScene.Counter(route);
         Engine.Play(1.1f);
 
-        Assert.Equal("2:15", counter.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(text, counter.GetComponent<UnityEngine.UI.Text>().text);
     }
 }
