@@ -141,12 +141,14 @@ public static class ExampleScene
     /// </summary>
     public static void HoldBus(StartPointScript start, GameObject area, Vector3 position, float busYaw, float speed, int frames)
     {
+        RCC_CarControllerV3 car = start.bus.GetComponent<RCC_CarControllerV3>();
+        Collider collider = start.bus.GetComponent<Collider>();
         start.bus.GetComponent<Rigidbody>().velocity = new Vector3(speed, 0f, 0f);
         start.bus.transform.rotation = Quaternion.Euler(0f, busYaw, 0f);
-        for (int i = 0; i < frames && start.bus.GetComponent<RCC_CarControllerV3>().canControl; i++)
+        for (int i = 0; i < frames && car.canControl; i++)
         {
             start.bus.transform.position = position;
-            area.SendMessage("OnTriggerStay", start.bus.GetComponent<Collider>());
+            area.SendMessage("OnTriggerStay", collider);
             Engine.Frame();
         }
     }
