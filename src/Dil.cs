@@ -6,10 +6,12 @@ public class SafeText
 {
     public Text text;
     public string first;
+    public int firstSize;
     public SafeText(Text t, string f)
     {
         text = t;
         first = f;
+        firstSize = t.fontSize;
     }
 }
 /// <summary>
@@ -76,9 +78,7 @@ public class Dil : MonoBehaviour
         foreach (SafeText i in texts)
         {
             i.text.text = i.first;
-            // Undoing the scale with integer truncation can lose a point, e.g. 15 scaled by 0.9
-            // gives 13, and 13 / 0.9 gives 14.
-            i.text.fontSize = (int)(i.text.fontSize / fontsize);
+            i.text.fontSize = i.firstSize;
         }
         translated = false;
     }
@@ -159,8 +159,8 @@ public class Dil : MonoBehaviour
     /// <param name="id">Database içerisindeki dil id'si</param>
     public void SetLang(int id)
     {
-        // Texts are restored before the language changes, since both the stored originals and the
-        // font scale belong to the old language.
+        // Texts are restored before the language changes, since the stored originals belong to
+        // the old language.
         UpdateTextsBack();
         langId = id;
         Database.Instance.Lang = id;
