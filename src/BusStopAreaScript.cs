@@ -64,7 +64,7 @@ public class BusStopAreaScript : MonoBehaviour {
 	public float markerEffectSpeed;
 	private float markerEffectDirection = 1f;
 
-	private bool marketEnabled;
+	private bool markerEnabled;
 	private Vector3 markerCurrent;
 	internal Transform markerTransform;
 
@@ -74,7 +74,7 @@ public class BusStopAreaScript : MonoBehaviour {
 		// Bobs the marker up and down. The flip fires only once each time the offset goes past
 		// markerEffectHeight, and converted blocks a second flip until the offset is back inside
 		// the height.
-		if (marketEnabled) {
+		if (markerEnabled) {
 			
 			markerCurrent += Vector3.up * Time.deltaTime * markerEffectDirection * markerEffectSpeed;
 			markerTransform.position += Vector3.up * Time.deltaTime * markerEffectDirection * markerEffectSpeed;
@@ -91,12 +91,12 @@ public class BusStopAreaScript : MonoBehaviour {
 	private void enableMarker(){
 		
 		markerCurrent = new Vector3 (0f, 0f, 0f);
-		marketEnabled = true;
+		markerEnabled = true;
 		markerTransform.gameObject.SetActive (true);
 	}
 	private void disableMarker(){
-		if (marketEnabled) {
-			marketEnabled = false;
+		if (markerEnabled) {
+			markerEnabled = false;
 			// Moves the marker back by the offset it has built up, so the next bob starts from its
 			// rest position.
 			markerTransform.position -= markerCurrent;
