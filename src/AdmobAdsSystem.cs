@@ -38,7 +38,7 @@ public class AdmobAdsSystem : AdsSystem
         LoadInterstitial();
         // The event handlers must be attached before the first rewarded load, so initialisation
         // runs ahead of LoadRewarded.
-        InitiliazeRewarded();
+        InitializeRewarded();
         LoadRewarded();
             // Show and Hide need bannerView, so they only work after LoadBanner has created it.
             if (ShowBannerOnStart)
@@ -78,7 +78,7 @@ public class AdmobAdsSystem : AdsSystem
         // into it.
         rewarded.LoadAd(GetRequest(), RewardedUnitId);
     }
-    void InitiliazeRewarded()
+    void InitializeRewarded()
     {
         // Each call adds another set of handlers to the shared instance, so calling this twice
         // would raise every rewarded callback twice.
