@@ -106,7 +106,7 @@ public class Dil : MonoBehaviour
     /// </summary>
     private void ProcessCSV()
     {
-        string csvText = ((object)csvFile).ToString();
+        string csvText = csvFile.ToString();
         // Splitting on both \r and \n gives empty strings for CRLF files, and those are skipped
         // below.
         string[] lines = csvText.Split(new char[] { '\r', '\n' });
