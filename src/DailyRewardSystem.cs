@@ -1,8 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
-/// Five-day login reward. Days are whole day counts derived from DateTime ticks, where 864000000000
-/// ticks make one day.
+/// Five-day login reward. Days are whole day counts: DateTime ticks divided by TimeSpan.TicksPerDay.
 /// </summary>
 public class DailyRewardSystem : MonoBehaviour {
 
@@ -23,7 +22,7 @@ public class DailyRewardSystem : MonoBehaviour {
         buttons[3].interactable = false;
         buttons[4].interactable = false;
         // Local time is used, so changing the device clock changes which day this is.
-        currentday = (int)(System.DateTime.Now.Ticks / 864000000000);
+        currentday = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerDay);
         if (Database.Instance.DailyRewardGiven != currentday)
         {
             // If more than one day was missed, the streak restarts today.

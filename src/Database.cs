@@ -75,7 +75,7 @@ public class Database
             BuyBusMaterial(i, false, 0);
 
         // Starts the streak today, so the first login gives the day-1 reward.
-        DailyRewardDay = (int)(System.DateTime.Now.Ticks / 864000000000);
+        DailyRewardDay = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerDay);
     }
 
     public int DailyRewardDay

@@ -4,7 +4,7 @@ using Xunit;
 
 public class DailyRewardTests : SceneTest
 {
-    static readonly int today = (int)(DateTime.Now.Ticks / 864000000000);
+    static readonly int today = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay);
 
     static DailyRewardSystem Play()
     {
